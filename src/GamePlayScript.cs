@@ -194,7 +194,7 @@ public class GamePlayScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // levelcompletefail makes LevelComplete run only once for the test flag.
+        // levelcompletefail makes LevelComplete or LevelFailed run only once for the test flags.
         if (levelcompleteTest && !levelcompletefail)
         {
             LevelComplete();
@@ -203,6 +203,7 @@ public class GamePlayScript : MonoBehaviour
         if (levelfailTest && !levelcompletefail)
         {
             LevelFailed();
+            levelcompletefail = true;
         }
     }
 
@@ -280,7 +281,7 @@ public class GamePlayScript : MonoBehaviour
     {
         stopTimer();
         SoundManager.StopAllMusic();
-        SoundManager.PlaySound(levelcompleteSound);
+        SoundManager.PlaySound(levelfailedSound);
         levelfailScreen.SetActive(true);
         showAds();
     }
