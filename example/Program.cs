@@ -1,0 +1,8 @@
+using System;
+
+Commands.Start();
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+    Commands.Run(line);
+}
