@@ -381,7 +381,7 @@ namespace UnityEngine
             routines.RemoveAll(routine => routine.stopped);
         }
 
-        public static List<GameObject> ActiveObjects()
+        internal static List<GameObject> ActiveObjects()
         {
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject go in roots.ToList())
