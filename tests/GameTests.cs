@@ -53,6 +53,19 @@ public class GameTests
     // The countdown takes 5 s, so the timer shows 28 when this returns.
     static void StartLevel() => Run("click Play", "click Select", "click Level1", "click OK", "wait 7");
 
+    // The Inspector's test flags end the level at the next frame.
+    static void CompleteLevel()
+    {
+        GamePlayScript._instance.levelcompleteTest = true;
+        Run("wait 0.1");
+    }
+
+    static void FailLevel()
+    {
+        GamePlayScript._instance.levelfailTest = true;
+        Run("wait 0.1");
+    }
+
     [Fact]
     public void MenuStartPlaysMusicShowsAnAdTheCoinsAndTheSavedSoundState()
     {
@@ -347,13 +360,13 @@ public class GameTests
         Assert.True(Shown("Level1"));
         Assert.Equal(1f, Time.timeScale);
 
-        GamePlayScript._instance.levelcompleteTest = true;
-        Run("wait 0.1", "click Next");
+        CompleteLevel();
+        Run("click Next");
         Assert.Equal(2, PlayerPrefs.GetInt("SelectedLevel"));
         Assert.True(Shown("Level2"));
 
-        GamePlayScript._instance.levelfailTest = true;
-        Run("wait 0.1", "click Home");
+        FailLevel();
+        Run("click Home");
         Assert.True(Shown("MainMenu"));
     }
 
@@ -361,8 +374,8 @@ public class GameTests
     public void RateScreenOpensTheStorePageOrCloses()
     {
         PlayLevel(1);
-        GamePlayScript._instance.levelcompleteTest = true;
-        Run("wait 0.1", "click RateUs");
+        CompleteLevel();
+        Run("click RateUs");
         Assert.True(Shown("RateScreen"));
         Assert.Contains("[music paused]", Output);
         Run("click Rate");
@@ -441,8 +454,7 @@ public class GameTests
         Assert.Equal(0, PlayerPrefs.GetInt("Ads"));
         PlayerPrefs.SetInt("Ads", 2);
         PlayLevel(1);
-        GamePlayScript._instance.levelfailTest = true;
-        Run("wait 0.1");
+        FailLevel();
         Assert.Equal(2, Count("[ad] Chartboost interstitial"));
         Assert.Equal(0, PlayerPrefs.GetInt("Ads"));
 
@@ -458,13 +470,11 @@ public class GameTests
     {
         PlayerPrefs.SetInt("UnlockedLevels", 3);
         PlayLevel(2);
-        GamePlayScript._instance.levelcompleteTest = true;
-        Run("wait 0.1");
+        CompleteLevel();
         Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
 
         Run("click Next");
-        GamePlayScript._instance.levelcompleteTest = true;
-        Run("wait 0.1");
+        CompleteLevel();
         Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
     }
 
@@ -473,8 +483,8 @@ public class GameTests
     {
         PlayerPrefs.SetInt("UnlockedLevels", 7);
         PlayLevel(7);
-        GamePlayScript._instance.levelcompleteTest = true;
-        Run("wait 0.1", "click Next");
+        CompleteLevel();
+        Run("click Next");
         Assert.True(Shown("MainMenu"));
     }
 
