@@ -26,7 +26,10 @@ public class CamScriptCustomized : MonoBehaviour
         gameObject.GetComponent<RCC_Camera>().SetPlayerCar(car);
         cars.Add(car);
         gameObject.GetComponent<RCC_Camera>().distance = 12f;
-        switch_Camera();
+        if (!once)
+        {
+            switch_Camera();
+        }
     }
 
     public void switch_Camera()

@@ -57,7 +57,7 @@ public class CarHandler : MonoBehaviour
             gameObject.GetComponent<Rigidbody>().AddForce(direction * other.relativeVelocity.magnitude * 25);
             if (other.gameObject.GetComponent<Rigidbody>() != null)
             {
-                other.gameObject.GetComponent<Rigidbody>().AddForce(direction * other.relativeVelocity.magnitude * 25);
+                other.gameObject.GetComponent<Rigidbody>().AddForce(-direction * other.relativeVelocity.magnitude * 25);
             }
 
 

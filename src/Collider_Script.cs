@@ -86,7 +86,6 @@ public class Collider_Script : MonoBehaviour
                     gameObject.GetComponent<Rigidbody>().AddForce(direction * collision.relativeVelocity.magnitude * 12500);
                     collision.gameObject.GetComponent<CarHandler>().enableDamageCar();
                     var clone = Instantiate(ding, gameObject.transform.position, Quaternion.identity);
-                    GameConstants.totalCarsCrashed++;
                     StartCoroutine(waitDamage());
                     // The relative speed of this hit becomes the impact factor in the payout.
                     GameConstants.maxCollisionMagnitude = collision.relativeVelocity.magnitude;

@@ -215,13 +215,13 @@ public class GameTests
         Assert.True(Shown("Car3"));
         Assert.False(Shown("Car1"));
         Assert.Equal(GameObject.Find("Spawn").transform.position, GameObject.Find("Car3").transform.position);
-        Assert.Equal(1000, GameConstants.moneyRequired);
-        Assert.Equal(500, GameConstants.totalMoneyEarned);
-        Assert.Equal(30f, GameObject.Find("GamePlay").GetComponent<Timer>().time);
         Assert.Contains("[ad] AdMob banner", Output);
         Assert.False(Shown("GPButtons"));
 
         Run("wait 1");
+        Assert.Equal(1000, GameConstants.moneyRequired);
+        Assert.Equal(500, GameConstants.totalMoneyEarned);
+        Assert.Equal(30f, GameObject.Find("GamePlay").GetComponent<Timer>().time);
         string objective = "Lets start! Your first task is to crash the car with your car.";
         Assert.Equal(objective.Substring(0, 9), TextOf("Objective/Panel/Text"));
         Run("wait 6");
@@ -262,6 +262,7 @@ public class GameTests
         Rigidbody enemy = GameObject.Find("Ecar1").GetComponent<Rigidbody>();
         Assert.Equal(400, enemy.mass);
         Assert.True(enemy.force.z > 0);
+        Assert.Equal(-250500, GameObject.Find("Car1").GetComponent<Rigidbody>().force.z);
 
         Run("wait 2");
         Assert.True(At("Level1/EnemyCars/Ecar1/Damaged").activeSelf);
@@ -274,22 +275,22 @@ public class GameTests
         Run("wait 14");
         Assert.True(Shown("CrashResults"));
         Assert.Equal("28", TextOf("CrashResults/TimeTaken/Value"));
-        Assert.Equal("2", TextOf("CrashResults/CarsCrashed/Value"));
+        Assert.Equal("1", TextOf("CrashResults/CarsCrashed/Value"));
         Assert.Equal("20", TextOf("CrashResults/Collision/Value"));
         Assert.Equal("1000", TextOf("CrashResults/MoneyRequired/Value"));
-        Assert.Equal("1620", TextOf("CrashResults/MoneyEarned/Value"));
-        Assert.Equal(1620, PlayerPrefs.GetInt("COINS"));
+        Assert.Equal("1060", TextOf("CrashResults/MoneyEarned/Value"));
+        Assert.Equal(1060, PlayerPrefs.GetInt("COINS"));
 
         Run("wait 8");
         Assert.True(Shown("LevelComplete"));
-        Assert.Equal("1620", TextOf("Coins"));
+        Assert.Equal("1060", TextOf("Coins"));
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(1, Count("[sound] levelComplete at volume 1"));
     }
 
     [Theory]
-    [InlineData("10.9", "1000", true)]
-    [InlineData("9.9", "950", false)]
+    [InlineData("20.9", "1000", true)]
+    [InlineData("19.9", "975", false)]
     public void PayoutTruncatesEachFactorAndPassesFromTheTargetOn(string impact, string earned, bool pass)
     {
         Run("click Play", "click Select", "click Level1", "click OK", "wait 10", "hit Car1 Ecar1 " + impact, "wait 25");
@@ -394,16 +395,18 @@ public class GameTests
         GameObject ecar2 = GameObject.Find("Ecar2");
         RCC_Camera camera = GameObject.Find("CrashCamera").GetComponent<RCC_Camera>();
         GameObject filters = At("CrashCamera/Pivot/Camera");
-        CamScriptCustomized._instance.cars.Add(ecar2);
+        CamScriptCustomized._instance.addCar(ecar2);
         CamScriptCustomized._instance.addCar(ecar1);
         Assert.Same(ecar1, camera.playerCar);
         Assert.Equal(12f, camera.distance);
         Run("wait 2");
         Assert.Same(ecar2, camera.playerCar);
         Run("wait 2");
+        Assert.Same(ecar2, camera.playerCar);
+        Run("wait 2");
         Assert.Same(ecar1, camera.playerCar);
 
-        Run("wait 5.5");
+        Run("wait 3.5");
         Assert.Null(filters.GetComponent<CameraFilterPack_Color_GrayScale>());
         Run("wait 1");
         Assert.NotNull(filters.GetComponent<CameraFilterPack_Color_GrayScale>());
