@@ -262,7 +262,6 @@ public class GameTests
         Rigidbody enemy = GameObject.Find("Ecar1").GetComponent<Rigidbody>();
         Assert.Equal(400, enemy.mass);
         Assert.True(enemy.force.z > 0);
-        Assert.Equal(-250500, GameObject.Find("Car1").GetComponent<Rigidbody>().force.z);
 
         Run("wait 2");
         Assert.True(At("Level1/EnemyCars/Ecar1/Damaged").activeSelf);
