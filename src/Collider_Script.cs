@@ -9,7 +9,6 @@ public class Collider_Script : MonoBehaviour
     GameObject rccCam;
     bool yoo;
     public GameObject damageCar, ding, camera,particles;
-    string temp;
     // Use this for initialization
     void Start()
     { 
@@ -45,8 +44,7 @@ public class Collider_Script : MonoBehaviour
         // Only the first enemy car or "Plane" contact ends the run; once blocks every later one.
         if (collision.gameObject.tag == "EnemyCar" || collision.gameObject.name=="Plane")
         {
-            temp = collision.gameObject.name;
-            if (!once && temp==collision.gameObject.name)
+            if (!once)
             {
                 if (collision.gameObject.name == "Plane")
                 {
@@ -85,7 +83,7 @@ public class Collider_Script : MonoBehaviour
                     collision.gameObject.GetComponent<Rigidbody>().AddForce(-direction * collision.relativeVelocity.magnitude * 1850);
                     gameObject.GetComponent<Rigidbody>().AddForce(direction * collision.relativeVelocity.magnitude * 12500);
                     collision.gameObject.GetComponent<CarHandler>().enableDamageCar();
-                    var clone = Instantiate(ding, gameObject.transform.position, Quaternion.identity);
+                    Instantiate(ding, gameObject.transform.position, Quaternion.identity);
                     StartCoroutine(waitDamage());
                     // The relative speed of this hit becomes the impact factor in the payout.
                     GameConstants.maxCollisionMagnitude = collision.relativeVelocity.magnitude;
