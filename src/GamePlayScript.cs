@@ -93,11 +93,11 @@ public class GamePlayScript : MonoBehaviour
         // The formula shown uses unrounded values, but the sum below truncates each factor. With
         // time 12, impact 23.7, 3 cars and base 500, it gives 12*23*3+500 = 1328.
         CrashResults.transform.Find("MoneyEarned").transform.GetChild(0).GetComponent<Text>().text = GameConstants.timeVal.ToString() + "*" + GameConstants.totalCarsCrashed.ToString() + "*" + GameConstants.maxCollisionMagnitude.ToString() + "+" + GameConstants.totalMoneyEarned;
-        int temp = ((int)GameConstants.timeVal) * ((int)GameConstants.maxCollisionMagnitude) * GameConstants.totalCarsCrashed + GameConstants.totalMoneyEarned;
-        Debug.Log("The value of a is : " + temp);
+        int totalEarned = ((int)GameConstants.timeVal) * ((int)GameConstants.maxCollisionMagnitude) * GameConstants.totalCarsCrashed + GameConstants.totalMoneyEarned;
+        Debug.Log("The value of a is : " + totalEarned);
         // This overwrites the base with the full total, which stays in place until
         // LevleHandler.Start sets it again.
-        GameConstants.totalMoneyEarned = temp;
+        GameConstants.totalMoneyEarned = totalEarned;
         yield return new WaitForSecondsRealtime(0.2f);
         CrashResults.transform.Find("MoneyEarned").transform.GetChild(0).GetComponent<Text>().text = GameConstants.totalMoneyEarned.ToString();
         if (GameConstants.totalMoneyEarned >= GameConstants.moneyRequired)
