@@ -90,7 +90,7 @@ public class MainMenuScript : MonoBehaviour
 		// If no COINS key exists yet, GameConstants._TotalCoins is shown instead.
 		totalCoins = PlayerPrefs.GetInt("COINS", GameConstants._TotalCoins);
 
-		_COINSobject.transform.GetChild(0).gameObject.GetComponent<Text>().text = (totalCoins).ToString();
+		_COINSobject.transform.GetChild(0).gameObject.GetComponent<Text>().text = totalCoins.ToString();
 
 	}
 	#endregion
@@ -182,9 +182,7 @@ public class MainMenuScript : MonoBehaviour
 	/// </summary>
 	public void showAds()
 	{
-		int i = PlayerPrefs.GetInt("Ads",0);
-
-		switch (i)
+		switch (PlayerPrefs.GetInt("Ads",0))
 		{
 		case 0:
 			{

@@ -24,7 +24,7 @@ public class SS_Script : MonoBehaviour {
 	{  
 		// Resumes on the last car shown (car 1 on first launch); switch_Cam then sets the camera,
 		// the buttons and the saved key to match.
-		counter = PlayerPrefs.GetInt ("SelectedCar", 1);;
+		counter = PlayerPrefs.GetInt ("SelectedCar", 1);
 		switch_Cam (counter);
 	}
 
